@@ -37,11 +37,10 @@ namespace Carbon.COI.QuickBuildUnlocked
 
             foreach (TProto proto in protosDb.All<TProto>())
             {
-                var genericProto = (Proto)proto;
-                if (!genericProto.HasParam<DisableQuickBuildParam>())
+                if (!proto.HasParam<DisableQuickBuildParam>())
                     continue;
 
-                Dict<Type, IProtoParam> paramsDict = (Dict<Type, IProtoParam>)protoParams.GetValue(genericProto);
+                Dict<Type, IProtoParam> paramsDict = (Dict<Type, IProtoParam>)protoParams.GetValue(proto);
                 _ = paramsDict.Remove(typeof(DisableQuickBuildParam));
             }
         }
